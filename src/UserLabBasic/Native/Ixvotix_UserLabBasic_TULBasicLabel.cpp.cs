@@ -1,0 +1,9 @@
+namespace Ixvotix.UserLabBasic.Native
+{
+	/// <summary>
+	/// This class has no members, unlike its sibling classes, which each expose a load call.
+	/// </summary>
+	public class TULBasicLabel
+	{
+	}
+}

@@ -1,0 +1,14 @@
+namespace Ixvotix.UserLabBasic.Native
+{
+	public class TULImageLayer
+	{
+		/// <summary>
+		/// Returns the result of the shared library load in NativeModule.fb.
+		/// </summary>
+		public static int _LoagVCLLibrary_()
+		{
+			int result = NativeModule.fb();
+			return result;
+		}
+	}
+}
