@@ -33,10 +33,10 @@ internal partial class NativeModule {
 	internal static uint __exit_list_size_app_domain;
 
 	[FixedAddressValueType]
-	internal unsafe static delegate*<void>* __onexitbegin_app_domain;
+	internal unsafe static void* __onexitbegin_app_domain;
 
 	[FixedAddressValueType]
-	internal unsafe static delegate*<void>* __onexitend_app_domain;
+	internal unsafe static void* __onexitend_app_domain;
 
 	[FixedAddressValueType]
 	internal unsafe static void* LockHandle;
@@ -62,10 +62,11 @@ internal partial class NativeModule {
 	[SuppressUnmanagedCodeSecurity]
 	public extern static void Sleep(uint p0);
 
-	[DllImport("msvcr120.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_CxxThrowException", SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public extern static void ThrowModuleLoadException(string p0, Exception p1);
+	public static void ThrowModuleLoadException(string p0, Exception p1)
+	{
+		throw new Exception(p0, p1);
+	}
 
 	[DllImport("msvcr120.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_CxxThrowException", SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -77,15 +78,19 @@ internal partial class NativeModule {
 	[SuppressUnmanagedCodeSecurity]
 	public extern static void RaiseModuleError();
 
-	[DllImport("msvcr120.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_CxxThrowException", SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public extern static void ThrowCleanupException(Exception p0, Exception p1);
+	public static void ThrowCleanupException(Exception p0, Exception p1)
+	{
+		throw new AggregateException(Array.FindAll(new[] { p0, p1 }, e => e != null));
+	}
 
-	[DllImport("msvcr120.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_CxxThrowException", SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public extern static void RegisterDomainUnload(EventHandler p0);
+	public static void RegisterDomainUnload(EventHandler p0)
+	{
+		// The default domain is never unloaded; process exit is its unload.
+		AppDomain.CurrentDomain.DomainUnload += p0;
+		AppDomain.CurrentDomain.ProcessExit += p0;
+	}
 
 	[DllImport("msvcr120.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_cexit", SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -120,7 +125,14 @@ internal partial class NativeModule {
 	[DllImport("kernel32.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "GetProcAddress", SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static int GetBaseFunction(sbyte* p0);
+	public unsafe extern static int VCL_GetFunction(int p0, sbyte* p1);
+
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static int GetBaseFunction(sbyte* p0)
+	{
+		// The root of every lookup chain: nothing names another library than the one fb() loaded.
+		return VCL_GetFunction(fb(), p0);
+	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsInDllMain()
