@@ -7,8 +7,7 @@ namespace Ixvotix.UserLabBasic.Native
 		/// </summary>
 		public static int _LoagVCLLibrary_()
 		{
-			int result = NativeModule.fb();
-			return result;
+			return NativeModule.fb();
 		}
 	}
 }
