@@ -372,34 +372,28 @@ internal partial class NativeModule {
 	{
 		// The handle starts with no target and is stored in the first four bytes of the cookie, so
 		// this layout assumes 32-bit handles.
-		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-		*(int*)t = (int)intPtr.ToPointer();
+		*(int*)t = (int)GCHandle.ToIntPtr(GCHandle.Alloc(null)).ToPointer();
 		return t;
 	}
 
 	[DebuggerStepThrough]
 	internal unsafe static void DestructCookie(_GCHandleCookie* t)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)t);
-		GCHandle gcHandle = (GCHandle)intPtr;
-		gcHandle.Free();
+		GCHandle.FromIntPtr(new IntPtr(*(int*)t)).Free();
 		*(int*)t = 0;
 	}
 
 	[DebuggerStepThrough]
 	internal unsafe static _GCHandleCookie* SetCookieTarget(_GCHandleCookie* t, string value)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)t);
-		GCHandle gcHandle = (GCHandle)intPtr;
+		GCHandle gcHandle = GCHandle.FromIntPtr(new IntPtr(*(int*)t));
 		gcHandle.Target = value;
 		return t;
 	}
 
 	internal unsafe static string GetCookieTarget(_GCHandleCookie* t)
 	{
-		IntPtr intPtr = new IntPtr(*(int*)t);
-		GCHandle gcHandle = (GCHandle)intPtr;
-		return (string)gcHandle.Target;
+		return (string)GCHandle.FromIntPtr(new IntPtr(*(int*)t)).Target;
 	}
 
 	[DebuggerStepThrough]
@@ -408,8 +402,7 @@ internal partial class NativeModule {
 		// Returns null when no lock handle has been stored yet.
 		if (LockHandle != null)
 		{
-			IntPtr intPtr = new IntPtr(LockHandle);
-			return GCHandle.FromIntPtr(intPtr);
+			return GCHandle.FromIntPtr(new IntPtr(LockHandle));
 		}
 		return null;
 	}
@@ -515,15 +508,14 @@ internal partial class NativeModule {
 	[DebuggerStepThrough]
 	internal unsafe static int _initatexit_m()
 	{
-		bool flag = true;
 		int result = 0;
-		if (InitializeLock() == flag)
+		if (InitializeLock())
 		{
 			// 128 bytes hold 32 pointer entries of 4 bytes each, which matches the capacity
 			// recorded below.
-			IntPtr intPtr = Marshal.AllocHGlobal(128);
+			IntPtr list = Marshal.AllocHGlobal(128);
 			// The list pointer is stored encoded; begin and end start equal, so the list is empty.
-			bs = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+			bs = _encode_pointer(list.ToPointer());
 			bt = bs;
 			br = 32u;
 			result = 1;
@@ -534,11 +526,10 @@ internal partial class NativeModule {
 	[DebuggerStepThrough]
 	internal unsafe static int _initatexit_app_domain()
 	{
-		bool flag = true;
-		if (InitializeLock() == flag)
+		if (InitializeLock())
 		{
-			IntPtr intPtr = Marshal.AllocHGlobal(128);
-			__onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+			IntPtr list = Marshal.AllocHGlobal(128);
+			__onexitbegin_app_domain = _encode_pointer(list.ToPointer());
 			__onexitend_app_domain = __onexitbegin_app_domain;
 			__exit_list_size_app_domain = 32u;
 		}
