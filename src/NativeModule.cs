@@ -51,7 +51,7 @@ internal partial class NativeModule {
 	[DllImport("msvcr120.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_amsg_exit", SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public extern static void _amsg_exit(int p0);
+	public extern static void _amsg_exit(int errorNumber);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -60,18 +60,18 @@ internal partial class NativeModule {
 	[DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "Sleep", SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public extern static void Sleep(uint p0);
+	public extern static void Sleep(uint milliseconds);
 
 	[SuppressUnmanagedCodeSecurity]
-	public static void ThrowModuleLoadException(string p0, Exception p1)
+	public static void ThrowModuleLoadException(string message, Exception innerException)
 	{
-		throw new Exception(p0, p1);
+		throw new Exception(message, innerException);
 	}
 
 	[DllImport("msvcr120.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_CxxThrowException", SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public extern static void ThrowModuleLoadException(string p0);
+	public extern static void ThrowModuleLoadException(string message);
 
 	[DllImport("msvcr120.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_CxxThrowException", SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -79,17 +79,17 @@ internal partial class NativeModule {
 	public extern static void RaiseModuleError();
 
 	[SuppressUnmanagedCodeSecurity]
-	public static void ThrowCleanupException(Exception p0, Exception p1)
+	public static void ThrowCleanupException(Exception innerException, Exception cleanupException)
 	{
-		throw new AggregateException(Array.FindAll(new[] { p0, p1 }, e => e != null));
+		throw new AggregateException(Array.FindAll(new[] { innerException, cleanupException }, e => e != null));
 	}
 
 	[SuppressUnmanagedCodeSecurity]
-	public static void RegisterDomainUnload(EventHandler p0)
+	public static void RegisterDomainUnload(EventHandler handler)
 	{
 		// The default domain is never unloaded; process exit is its unload.
-		AppDomain.CurrentDomain.DomainUnload += p0;
-		AppDomain.CurrentDomain.ProcessExit += p0;
+		AppDomain.CurrentDomain.DomainUnload += handler;
+		AppDomain.CurrentDomain.ProcessExit += handler;
 	}
 
 	[DllImport("msvcr120.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_cexit", SetLastError = true)]
@@ -100,12 +100,12 @@ internal partial class NativeModule {
 	[DllImport("msvcr120.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_encode_pointer", SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static void* _encode_pointer(void* p0);
+	public unsafe extern static void* _encode_pointer(void* pointer);
 
 	[DllImport("msvcr120.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_decode_pointer", SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static void* _decode_pointer(void* p0);
+	public unsafe extern static void* _decode_pointer(void* pointer);
 
 	[DllImport("msvcr120.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_encoded_null", SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -115,23 +115,23 @@ internal partial class NativeModule {
 	[DllImport("msvcr120.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__FrameUnwindFilter", SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
+	public unsafe extern static int __FrameUnwindFilter(_EXCEPTION_POINTERS* exceptionPointers);
 
 	[DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "LoadLibraryA", SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static void* VCL_LoadLibrary(sbyte* p0);
+	public unsafe extern static void* VCL_LoadLibrary(sbyte* fileName);
 
 	[DllImport("kernel32.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "GetProcAddress", SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe extern static int VCL_GetFunction(int p0, sbyte* p1);
+	public unsafe extern static int VCL_GetFunction(int library, sbyte* function_name);
 
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static int GetBaseFunction(sbyte* p0)
+	public unsafe static int GetBaseFunction(sbyte* function_name)
 	{
 		// The root of every lookup chain: nothing names another library than the one fb() loaded.
-		return VCL_GetFunction(fb(), p0);
+		return VCL_GetFunction(fb(), function_name);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
