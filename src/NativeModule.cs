@@ -301,11 +301,11 @@ internal partial class NativeModule {
 				eb();
 			}
 		}
-		catch (Exception value)
+		catch (Exception exception)
 		{
 			// A failure during cleanup is raised with both the original and the cleanup exception,
 			// so neither is lost.
-			ThrowCleanupException(innerException, value);
+			ThrowCleanupException(innerException, exception);
 		}
 		catch
 		{
@@ -317,7 +317,7 @@ internal partial class NativeModule {
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	internal unsafe static void InitializeLanguageSupport(LanguageSupport* t)
 	{
-		bool flag = false;
+		bool domainCounted = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
@@ -325,7 +325,7 @@ internal partial class NativeModule {
 			// stages overwrite it with their own message.
 			SetCookieTarget((_GCHandleCookie*)t, "The C++ module failed to load.\n");
 			// The increment sits in a finally block inside a constrained region so it cannot be
-			// cut short after it runs; flag then tells the catch whether Cleanup must undo it.
+			// cut short after it runs; domainCounted then tells the catch whether Cleanup must undo it.
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
@@ -333,22 +333,22 @@ internal partial class NativeModule {
 			finally
 			{
 				Interlocked.Increment(ref bf);
-				flag = true;
+				domainCounted = true;
 			}
 			dy(t);
 		}
-		catch (Exception value)
+		catch (Exception exception)
 		{
-			if (flag)
+			if (domainCounted)
 			{
-				Cleanup(t, value);
+				Cleanup(t, exception);
 			}
 			// The load failure is reported with whatever stage message the cookie last held.
-			ThrowModuleLoadException(GetCookieTarget((_GCHandleCookie*)t), value);
+			ThrowModuleLoadException(GetCookieTarget((_GCHandleCookie*)t), exception);
 		}
 		catch
 		{
-			if (flag)
+			if (domainCounted)
 			{
 				Cleanup(t, null);
 			}

@@ -7,17 +7,17 @@ namespace Ixvotix.Design.UserLabBasic
 	{
 		public LocalComponentDesigner()
 		{
-			bool flag = false;
+			bool started = false;
 			try
 			{
 				// The designer is disposed if module startup fails, so no half-built instance
 				// remains.
 				NativeModule.fc();
-				flag = true;
+				started = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!started)
 				{
 					base.Dispose(disposing: true);
 				}

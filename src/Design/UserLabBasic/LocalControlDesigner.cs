@@ -7,17 +7,17 @@ namespace Ixvotix.Design.UserLabBasic
 	{
 		public LocalControlDesigner()
 		{
-			bool flag = false;
+			bool started = false;
 			try
 			{
 				// If module startup throws, the partly built designer is disposed in finally
 				// before the exception propagates.
 				NativeModule.fc();
-				flag = true;
+				started = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!started)
 				{
 					base.Dispose(disposing: true);
 				}

@@ -7,17 +7,17 @@ namespace Ixvotix.Design.UserLabBasic
 	{
 		public LocalPropertyEditor()
 		{
-			bool flag = false;
+			bool started = false;
 			try
 			{
 				// A failed module startup disposes the editor before the exception leaves the
 				// constructor.
 				NativeModule.fc();
-				flag = true;
+				started = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!started)
 				{
 					base.Dispose(disposing: true);
 				}
