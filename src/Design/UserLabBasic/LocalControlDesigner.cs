@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using Vcl;
 
 namespace Ixvotix.Design.UserLabBasic
